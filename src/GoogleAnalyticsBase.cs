@@ -57,7 +57,7 @@ public static class GoogleAnalyticsBase
             m_deviceID = u_secure.CallStatic<string>("getString", u_contentResolver, "android_id");
 
             // For correct running with Google...
-            if (m_deviceID.Length == 0)
+            if (string.IsNullOrEmpty(m_deviceID))
             {
                 // If there is no Android id, a random id is created once and saved in PlayerPrefs
                 // so later runs reuse it.
@@ -74,8 +74,8 @@ public static class GoogleAnalyticsBase
             }
             // Screen is the window size and currentResolution is the display mode; the two can
             // differ.
-            m_deviceScreenResolution = Screen.width + "x" + Screen.height;
-            m_deviceViewportSize = Screen.currentResolution.width + "x" + Screen.currentResolution.height;
+            m_deviceScreenResolution = Screen.currentResolution.width + "x" + Screen.currentResolution.height;
+            m_deviceViewportSize = Screen.width + "x" + Screen.height;
             m_deviceUserLanguage = Application.systemLanguage.ToString();
 
             // Set last, so an exception above leaves initialisation open to retry on the next
@@ -100,12 +100,14 @@ public static class GoogleAnalyticsBase
     }
 
     /// <summary>
-    /// Adds only the session-control field, with no hit type.
+    /// Sends the session-control field on an appview hit of the main screen.
     /// </summary>
     public static void f_Track_Session(bool _session)
     {
         WWWForm u_params = new WWWForm();
         AddDefaultFields(ref u_params);
+        u_params.AddField("t", "appview");
+        u_params.AddField("cd", m_mainScreen);
 
         if (_session)
         {
@@ -211,5 +213,6 @@ public static class GoogleAnalyticsBase
         {
             Debug.Log("WWW Error: " + www.error);
         }
+        www.Dispose();
     }
 }

@@ -25,12 +25,12 @@ public class PluginTests
         GAB.f_Track_ScreenCur(GAB.AppScreens.Game);
         GAB.f_Track_Session(false);
         var hits = Hits(4);
-        Assert.Single(hits, h => h.GetValueOrDefault("sc") == "start");
-        Assert.Single(hits, h => h.GetValueOrDefault("sc") == "end");
+        Assert.Single(hits, h => h.GetValueOrDefault("sc") == "start" && h["cd"] == "RALVOROStudio.UPuzzle");
+        Assert.Single(hits, h => h.GetValueOrDefault("sc") == "end" && h["cd"] == "RALVOROStudio.UPuzzle");
         Assert.Single(hits, h => h.GetValueOrDefault("t") == "appview" && h["cd"] == "UPuzzle.Default");
         Assert.Single(hits, h => h.GetValueOrDefault("t") == "appview" && h["cd"] == "UPuzzle.Game");
         Assert.All(hits, h => Assert.Equal(
-            new[] { "v=1", "tid=UA-XXXXXXXX-X", "cid=" + h["cid"], "an=UPuzzle", "av=UPuzzle_Google_1.0.1", "sr=480x800", "vp=1080x1920", "ul=English" },
+            new[] { "v=1", "tid=UA-XXXXXXXX-X", "cid=" + h["cid"], "an=UPuzzle", "av=UPuzzle_Google_1.0.1", "sr=1080x1920", "vp=480x800", "ul=English" },
             h.Take(8).Select(f => f.Key + "=" + f.Value)));
     }
 

@@ -1,5 +1,6 @@
 // Working replacement for the analytics collect endpoint: listens on 127.0.0.1 for requests that
-// come through the http_proxy setting, answers each POST to /collect with 200 and keeps its hit.
+// come through the http_proxy setting, answers each POST to /collect with 200 and keeps its hit
+// when it has the required fields v, tid, cid and t; others are discarded.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
@@ -44,7 +45,8 @@ namespace Collect
                     var body = new char[length];
                     for (int read = 0; read < length;) read += await reader.ReadAsync(body, read, length - read);
                     bool collect = request[0] == "POST" && new Uri(new Uri("http://localhost"), request[1]).AbsolutePath == "/collect";
-                    if (collect) Hits.Add(Parse(new string(body)));
+                    var hit = Parse(new string(body));
+                    if (collect && new[] { "v", "tid", "cid", "t" }.All(key => hit.Any(field => field.Key == key && field.Value != ""))) Hits.Add(hit);
                     await stream.WriteAsync(Encoding.ASCII.GetBytes((collect ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Length: 0\r\n\r\n"));
                 }
             }

@@ -1,6 +1,6 @@
 // Plain stand-ins for the Android side that the scripts reach through AndroidJavaClass: the Unity
 // player with its activity and UnitySendMessage, the content resolver and the secure settings,
-// whose android_id comes from the environment variable ANDROID_ID (empty when unset).
+// whose android_id comes from the environment variable ANDROID_ID (null when unset).
 using UnityEngine;
 
 namespace android.app
@@ -24,7 +24,7 @@ namespace android.provider
         public static class Secure
         {
             public static string getString(android.content.ContentResolver resolver, string name) =>
-                name == "android_id" ? Environment.GetEnvironmentVariable("ANDROID_ID") ?? "" : null;
+                name == "android_id" ? Environment.GetEnvironmentVariable("ANDROID_ID") : null;
         }
     }
 }

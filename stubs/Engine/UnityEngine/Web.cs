@@ -32,7 +32,7 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
     }
 
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         static readonly List<Task> sent = new List<Task>();
@@ -40,6 +40,7 @@ namespace UnityEngine
 
         public string error { get; private set; }
         public bool isDone => request.IsCompleted;
+        public void Dispose() { }
 
         public WWW(string url, WWWForm form)
         {
