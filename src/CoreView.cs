@@ -151,6 +151,8 @@ public class CoreView : MonoBehaviour
 				{
 					if(m_hit.collider.tag == "item")
 					{
+						// A press that began off the picture starts the drag where it reaches it.
+						if(mt_InitPos == Vector3.zero) mt_InitPos = Input.mousePosition;
 						// A 10 pixel dead zone keeps a small jitter during a tap from turning into
 						// a drag. The picture position at the start of the drag is kept as the
 						// base for the offset.
@@ -613,6 +615,8 @@ public class CoreView : MonoBehaviour
 			}
 		}
 		lt2_atlasCur.Apply();
+		Destroy(m_printScreen);
+		Destroy(PreviewScreen);
 		ClickBut_Save2();
 	}
 	

@@ -39,6 +39,7 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is GameObject gameObject) gameObject.Remove();
+            else if (obj is Texture texture) texture.pixels = null;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Component =>
