@@ -2,7 +2,7 @@
 // same full name in stubs/Engine/Java (Java's '$' names a nested class).
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected readonly Type type;
         readonly object target;
@@ -12,6 +12,8 @@ namespace UnityEngine
             this.type = type;
             this.target = target;
         }
+
+        public void Dispose() { }
 
         public T Call<T>(string methodName, params object[] args) => Invoke<T>(methodName, args);
 

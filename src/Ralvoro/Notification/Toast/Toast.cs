@@ -31,6 +31,9 @@ namespace Ralvoro.Notification.Toast {
 			MonoBehaviour.print("toast start");
 			js.CallStatic("show", u_currentActivity, _message, (int)_duration);
 			MonoBehaviour.print("toast end");
+			js.Dispose();
+			u_currentActivity.Dispose();
+			u_up_player.Dispose();
 		}
 	}
 }
