@@ -121,7 +121,7 @@ public class CoreView : MonoBehaviour
 						// Stores the part id with the colour it had before, which f_ColorChange
 						// returns, so undo can put it back.
 						ml_stepMemory.Add(new StepMemory(m_hit.collider.GetComponent<ItemPart>().m_id, mc_itemFun.f_ColorChange(m_hit.collider.GetComponent<ItemPart>().m_id, m_colorBrush)));
-						ChangeStepMomery();
+						ChangeStepMemory();
 					}
 				}
 			}
@@ -213,13 +213,13 @@ public class CoreView : MonoBehaviour
 	
 	/// <summary>
 	/// Opens picture _idItem (1-based, as _ml_ItemsChildren is indexed with _idItem - 1) and resets
-	/// zoom. ChangeStepMomery runs before the new picture exists; the undo list is already empty
+	/// zoom. ChangeStepMemory runs before the new picture exists; the undo list is already empty
 	/// after the previous save.
 	/// </summary>
 	public void f_Show(int _idItem, Enums.ItemType _itemType)
 	{
 		mc_contView.m_gameStatus = Enums.GameStatus.game;
-		ChangeStepMomery();
+		ChangeStepMemory();
 		m_itemSel = Instantiate(_ml_ItemsChildren[_idItem - 1],Vector3.zero, Quaternion.identity) as GameObject;
 		m_priViewPosCur = md_priViewPos[_itemType][_idItem];
 		mc_itemFun = m_itemSel.GetComponent<ItemFun>();
@@ -511,7 +511,7 @@ public class CoreView : MonoBehaviour
 	{
 		mc_itemFun.f_ClearAll();
 		ml_stepMemory.Clear();
-		ChangeStepMomery();
+		ChangeStepMemory();
 	}
 	
 	/// <summary>
@@ -523,11 +523,11 @@ public class CoreView : MonoBehaviour
 		{
 			mc_itemFun.f_ColorChange(ml_stepMemory[ml_stepMemory.Count - 1].m_id, ml_stepMemory[ml_stepMemory.Count - 1].m_color);
 			ml_stepMemory.RemoveAt(ml_stepMemory.Count - 1);
-			ChangeStepMomery();
+			ChangeStepMemory();
 		}
 	}
 	
-	private void ChangeStepMomery()
+	private void ChangeStepMemory()
 	{
 		if(ml_stepMemory.Count == 0)
 		{
