@@ -90,7 +90,6 @@ public class CoreView : MonoBehaviour
 	private void FillPriViewPos()
 	{
 		Dictionary<int, PriViewPos> ld_priViewPos = new Dictionary<int, PriViewPos>();
-		ld_priViewPos = new Dictionary<int, PriViewPos>();
 		ld_priViewPos.Add(4, new PriViewPos(2, 2));
 		ld_priViewPos.Add(9, new PriViewPos(149, 2));
 		ld_priViewPos.Add(5, new PriViewPos(296, 2));
@@ -657,8 +656,7 @@ public class CoreView : MonoBehaviour
 	{
 		Texture2D lt2_atlasCur = GetAtlasCur();
 		byte[] lby_data = lt2_atlasCur.EncodeToPNG();
-		string lt_textBuilder = Convert.ToBase64String(lby_data);
-		PlayerPrefs.SetString("atlas_" + mc_priView.m_itemType, lt_textBuilder);
+		PlayerPrefs.SetString("atlas_" + mc_priView.m_itemType, Convert.ToBase64String(lby_data));
 	}
 	
 	/// <summary>
