@@ -14,7 +14,7 @@ public static class GoogleAnalyticsBase
     public static bool m_isInit = false;
     private static string m_idAppAnalitics = string.Empty;
     private static string m_versionApp = string.Empty;
-    private static string m_bundleIndentifier = string.Empty;
+    private static string m_bundleIdentifier = string.Empty;
     private static string m_appname = string.Empty;
     private static string m_mainScreen = string.Empty;
 
@@ -37,13 +37,13 @@ public static class GoogleAnalyticsBase
         if (!m_isInit)
         {
             m_idAppAnalitics = _idAppAnalitics;
-            m_bundleIndentifier = _bundleIdentifier;
+            m_bundleIdentifier = _bundleIdentifier;
             // Needs at least three dot-separated parts, or the index below throws. For example
             // "com.RALVOROStudio.UPuzzle" gives appname "UPuzzle" and main screen
             // "RALVOROStudio.UPuzzle".
-            string[] s_str = m_bundleIndentifier.Split('.');
-            m_appname = s_str[2];
-            m_mainScreen = s_str[1] + "." + s_str[2];
+            string[] s_bundleParts = m_bundleIdentifier.Split('.');
+            m_appname = s_bundleParts[2];
+            m_mainScreen = s_bundleParts[1] + "." + s_bundleParts[2];
             // For example, appname "UPuzzle" with "Google_1.0.1" gives "UPuzzle_Google_1.0.1".
             m_versionApp = m_appname + "_" + _bundleVersion;
             m_mono = _mono;
