@@ -17,7 +17,7 @@ public class ManagerGoogle : MonoBehaviour
 	/// Passed unchanged to the Java service registration.
 	/// </summary>
 	private const string M_SERVICE_ID = "11";
-	private const string M_GOOGLE_URL_PACKEGE = "market://details?id=com.DalmeVo.DrawFish";
+	private const string M_GOOGLE_URL_PACKAGE = "market://details?id=com.DalmeVo.DrawFish";
 	
 	private static float M_OFFSET_WIDTH = 0;
 	private static float M_OFFSET_HEIGHT = 0;
@@ -106,7 +106,7 @@ public class ManagerGoogle : MonoBehaviour
 	
 	public static void f_AssessGoogle()
 	{
-		Application.OpenURL(M_GOOGLE_URL_PACKEGE);
+		Application.OpenURL(M_GOOGLE_URL_PACKAGE);
 	}
 	
 	/// <summary>
