@@ -16,8 +16,8 @@ namespace Ralvoro.Service {
 			AndroidJavaClass u_up_player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject u_currentActivity = u_up_player.GetStatic<AndroidJavaObject>("currentActivity");
 			
-			AndroidJavaClass js = new AndroidJavaClass("com.ralvoro.service.StartService");
-			js.CallStatic("registrationServ", u_currentActivity, _ServiceGameID);
+			AndroidJavaClass u_startService = new AndroidJavaClass("com.ralvoro.service.StartService");
+			u_startService.CallStatic("registrationServ", u_currentActivity, _ServiceGameID);
 		}
 		
 		
@@ -29,8 +29,8 @@ namespace Ralvoro.Service {
 			AndroidJavaClass u_up_player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject u_currentActivity = u_up_player.GetStatic<AndroidJavaObject>("currentActivity");
 			
-			AndroidJavaClass js = new AndroidJavaClass("com.ralvoro.service.StartService");
-			js.CallStatic("startServ", u_currentActivity);
+			AndroidJavaClass u_startService = new AndroidJavaClass("com.ralvoro.service.StartService");
+			u_startService.CallStatic("startServ", u_currentActivity);
 		}
 	}
 }

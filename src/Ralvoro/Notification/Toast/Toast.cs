@@ -27,11 +27,11 @@ namespace Ralvoro.Notification.Toast {
 			AndroidJavaClass u_up_player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject u_currentActivity = u_up_player.GetStatic<AndroidJavaObject>("currentActivity");
 
-			AndroidJavaClass js = new AndroidJavaClass("com.ralvoro.notifications.Notifications");
+			AndroidJavaClass u_notifications = new AndroidJavaClass("com.ralvoro.notifications.Notifications");
 			MonoBehaviour.print("toast start");
-			js.CallStatic("show", u_currentActivity, _message, (int)_duration);
+			u_notifications.CallStatic("show", u_currentActivity, _message, (int)_duration);
 			MonoBehaviour.print("toast end");
-			js.Dispose();
+			u_notifications.Dispose();
 			u_currentActivity.Dispose();
 			u_up_player.Dispose();
 		}
