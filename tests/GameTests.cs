@@ -1,7 +1,7 @@
 using UnityEngine;
 using static Fixture;
 
-/// <summary>The jobs on the example's scene, driven by the example's input lines.</summary>
+/// <summary>The game on the example's scene, driven by the example's input lines.</summary>
 public class GameTests
 {
     const string Part0 = "tap 140 600", Part3 = "tap 340 360", OffPicture = "tap 240 100";
